@@ -38,6 +38,7 @@ public class StorePanel : MonoBehaviour {
         mushroom_qty.text = "Total : " + GlobalValues.mushrooms.ToString();
         flower_qty.text = "Total : " + GlobalValues.flowers.ToString();
         shield_qty.text = "Total : " + GlobalValues.shields.ToString();
+        brick_qty.text = "Total : " + GlobalValues.unhide_bricks.ToString();
     }
 
     public void OnCoins_Close()
