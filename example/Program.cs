@@ -28,9 +28,9 @@ public static class Program
             {
                 Console.Write(Tap(line));
             }
-            catch (KeyNotFoundException)
+            catch (Exception e) when (e is KeyNotFoundException || e is IndexOutOfRangeException)
             {
-                Console.WriteLine("no such object");
+                Console.WriteLine("type: Object Method [argument], or load Scene");
             }
         }
     }
@@ -41,8 +41,8 @@ public static class Program
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words[0] == "load")
         {
-            laidOut = null;
             Application.LoadLevel(words[1]);
+            laidOut = null;
         }
         else if (words.Length > 2)
             scene[words[0]].SendMessage(words[1], int.TryParse(words[2], out int number) ? number : scene[words[2]]);

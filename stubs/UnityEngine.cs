@@ -122,9 +122,8 @@ namespace UnityEngine
 
         public void SetParent(Transform parent)
         {
-            this.parent?.children.Remove(this);
             this.parent = parent;
-            parent?.children.Add(this);
+            parent.children.Add(this);
         }
 
         public Transform FindChild(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
