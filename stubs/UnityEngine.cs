@@ -92,8 +92,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
 
-        public static GameObject Find(string name) => live.FirstOrDefault(o => o.name == name);
-
         public static GameObject FindGameObjectWithTag(string tag) => live.FirstOrDefault(o => o.tag == tag);
 
         /// <summary>Calls the method, public or not, on each component that has it.</summary>
